@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Menu actions for the start screen.
+/// </summary>
+public class startpanel : MonoBehaviour {
+	public GameObject panel;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+
+	public	 void nxtscreen()
+	{
+		// Reset shared state before loading scene 1, since static values carry over from a
+		// previous game.
+		globalvariables.ispause = true;
+		globalvariables.isplaying=true;
+		globalvariables.arrowpoints = 10;
+		globalvariables.points = 0;
+		Admanager.Instance.showvideo();
+		SceneManager.LoadScene(1);
+	}
+
+	public void exit()
+	{
+		Application.Quit();
+	}
+
+	public void powerbutton()
+	{
+		Admanager.Instance.showvideo();
+		panel.SetActive(true);
+	}
+
+	public void loadhome()
+	{
+		SceneManager.LoadScene(0);
+	}
+
+	public void powerbuttonfalse()
+	{
+		panel.SetActive(false);
+	}
+}
