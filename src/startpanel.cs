@@ -21,6 +21,7 @@ public class startpanel : MonoBehaviour {
 		globalvariables.isplaying=true;
 		globalvariables.arrowpoints = 10;
 		globalvariables.points = 0;
+		globalvariables.bcounter = 0;
 		Admanager.Instance.showvideo();
 		SceneManager.LoadScene(1);
 	}
