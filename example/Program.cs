@@ -200,6 +200,9 @@ public static class game
 	static GameObject powerpanel(startpanel start, GameObject parent)
 	{
 		GameObject panel = make("powerpanel", parent, 0, 0);
+		button("power3x", start, panel);
+		button("power2x", start, panel);
+		button("unlimitedarrows", start, panel);
 		button("powerbuttonfalse", start, panel);
 		panel.SetActive(false);
 		return panel;

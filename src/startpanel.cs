@@ -46,4 +46,23 @@ public class startpanel : MonoBehaviour {
 	{
 		panel.SetActive(false);
 	}
+
+	// The power panel's buttons: each starts its power-up for the 10 seconds of the shared timer.
+	public void power3x()
+	{
+		globalvariables.timer = 10;
+		globalvariables.istimer = true;
+	}
+
+	public void power2x()
+	{
+		globalvariables.timer = 10;
+		globalvariables.istimer2x = true;
+	}
+
+	public void unlimitedarrows()
+	{
+		globalvariables.timer = 10;
+		globalvariables.isunlimitedarrow = true;
+	}
 }

@@ -265,4 +265,29 @@ public class jobs
 		Assert.False(showing("pausepanel"));
 		Assert.Equal(1, Time.timeScale);
 	}
+
+	[Fact]
+	public void a_power_up_runs_for_10_seconds_and_unlimited_arrows_make_misses_free()
+	{
+		foreach ((string power, string shown) in new[] { ("power3x", "3X power Running...."), ("power2x", "2X power Running...."), ("unlimitedarrows", "Throw unlimited arrows...") })
+		{
+			play();
+			game.act("click powerbutton");
+			game.act("click " + power);
+			Assert.Equal(shown, text("timer"));
+			Image fill = host.objects.First(o => o.name == "timerfill").GetComponent<Image>();
+			Assert.InRange(fill.fillAmount, 0.99f, 1);
+			game.wait(5);
+			Assert.True(showing("timerpanel"));
+			Assert.InRange(fill.fillAmount, 0.48f, 0.51f);
+		}
+		game.act("drag 440 360 640 360");
+		game.wait(0.6f);
+		Assert.Equal(10, globalvariables.arrowpoints);
+		game.wait(4.5f);
+		Assert.False(showing("timerpanel"));
+		game.act("drag 440 360 640 360");
+		game.wait(0.3f);
+		Assert.Equal(9, globalvariables.arrowpoints);
+	}
 }
