@@ -63,9 +63,9 @@ namespace UnityEngine
 			Time.deltaTime = 0.02f * Time.timeScale;
 			time += Time.deltaTime;
 			if (Time.deltaTime > 0) physics();
-			foreach (MonoBehaviour mb in scripts())
+			foreach (MonoBehaviour mb in live<MonoBehaviour>())
 				if (!mb.started) { mb.started = true; call(mb, "Start"); }
-			foreach (MonoBehaviour mb in scripts())
+			foreach (MonoBehaviour mb in live<MonoBehaviour>())
 				if (mb.started && !mb.destroyed && mb.gameObject.activeInHierarchy) call(mb, "Update");
 			foreach (routine r in routines.ToArray())
 				if (time >= r.wake && routines.Contains(r) && !r.owner.destroyed) step(r);
@@ -79,9 +79,10 @@ namespace UnityEngine
 			if (nextscene >= 0) load(nextscene);
 		}
 
-		static List<MonoBehaviour> scripts()
+		// The components of type T on active objects, as they stand now.
+		static List<T> live<T>()
 		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 		}
 
 		static void physics()
@@ -95,7 +96,7 @@ namespace UnityEngine
 				Vector3 p = go.transform.position;
 				go.transform.position = new Vector3(p.x + rb.velocity.x * dt, p.y + rb.velocity.y * dt, p.z);
 			}
-			List<Collider2D> boxes = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
+			List<Collider2D> boxes = live<Collider2D>();
 			HashSet<long> now = new HashSet<long>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
