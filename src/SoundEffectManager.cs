@@ -12,10 +12,14 @@ public class SoundEffectManager : MonoBehaviour
 
     void Awake()
     {
-        // Only the first instance registers; later copies leave acInstance pointing at the first.
+        // Only the first instance registers; a later copy, from the scene loading again, is removed.
         if (acInstance==null)
         {
             acInstance = this;
+        }
+        else
+        {
+            Destroy(this.gameObject);
         }
     }
 

@@ -66,7 +66,7 @@ public class arrow : MonoBehaviour
   		// Each fruit branch plays an effect and a sound, removes the fruit, adds valueballoon to
   		// points, and spawns pieces offset from the fruit. Tags must match exactly, including
   		// "bannana" and "stawberry".
-  		if(col.gameObject.tag=="apple")
+  		if(!globalvariables.unlimitedarrowpower && col.gameObject.tag=="apple")
         {
         	Instantiate(apple_animation, col.transform.position, col.transform.rotation);
 		    SoundEffectManager.acInstance.BlastSound();
@@ -81,7 +81,7 @@ public class arrow : MonoBehaviour
             half1=Instantiate(apple1,new Vector3(col.transform.position.x,col.transform.position.y-0.5f,col.transform.position.z),col.transform.rotation);
             half2=Instantiate(apple2,new Vector3(col.transform.position.x,col.transform.position.y,col.transform.position.z),col.transform.rotation);
         }
-        if(col.gameObject.tag=="bannana")
+        if(!globalvariables.unlimitedarrowpower && col.gameObject.tag=="bannana")
         {
         	Instantiate(banana_animation, col.transform.position, col.transform.rotation);
 		    SoundEffectManager.acInstance.BlastSound();
@@ -93,7 +93,7 @@ public class arrow : MonoBehaviour
             half1=Instantiate(banana1,new Vector3(col.transform.position.x-0.14f,col.transform.position.y+0.69f,col.transform.position.z),new Quaternion());
             half2=Instantiate(banana2,new Vector3(col.transform.position.x+0.44f,col.transform.position.y-0.32f,col.transform.position.z),new Quaternion());
         }
-        if(col.gameObject.tag=="pineapple")
+        if(!globalvariables.unlimitedarrowpower && col.gameObject.tag=="pineapple")
         {
         	Instantiate(pineapple_animation, col.transform.position, col.transform.rotation);
 		    SoundEffectManager.acInstance.BlastSound();
@@ -105,7 +105,7 @@ public class arrow : MonoBehaviour
             half1=Instantiate(pineapple1,new Vector3(col.transform.position.x,col.transform.position.y+0.44f,col.transform.position.z),col.transform.rotation);
             half2=Instantiate(pineapple2,new Vector3(col.transform.position.x,col.transform.position.y-0.58f,col.transform.position.z),col.transform.rotation);
         }
-        if(col.gameObject.tag=="graphs")
+        if(!globalvariables.unlimitedarrowpower && col.gameObject.tag=="graphs")
         {
         	Instantiate(graphs_animation, col.transform.position, col.transform.rotation);
 		    SoundEffectManager.acInstance.BlastSound();
@@ -121,7 +121,7 @@ public class arrow : MonoBehaviour
             half1=Instantiate(graphs3,new Vector3(col.transform.position.x,col.transform.position.y-2.87f,col.transform.position.z),col.transform.rotation);
             half2=Instantiate(graphs4,new Vector3(col.transform.position.x,col.transform.position.y-3.87f,col.transform.position.z),col.transform.rotation);
         }
-        if(col.gameObject.tag=="stawberry")
+        if(!globalvariables.unlimitedarrowpower && col.gameObject.tag=="stawberry")
         {
         	Instantiate(strawberry_animation, col.transform.position, col.transform.rotation);
 		    SoundEffectManager.acInstance.BlastSound();
@@ -133,7 +133,7 @@ public class arrow : MonoBehaviour
             half1=Instantiate(stawberry1,new Vector3(col.transform.position.x+0.48f,col.transform.position.y-0.25f,col.transform.position.z),col.transform.rotation);
             half2=Instantiate(stawberry2,new Vector3(col.transform.position.x,col.transform.position.y,col.transform.position.z),col.transform.rotation);
         }
-        if(col.gameObject.tag=="watermelon")
+        if(!globalvariables.unlimitedarrowpower && col.gameObject.tag=="watermelon")
         {
         	Instantiate(watermelon_animation, col.transform.position, col.transform.rotation);
 		    SoundEffectManager.acInstance.BlastSound();
@@ -145,7 +145,7 @@ public class arrow : MonoBehaviour
             half1=Instantiate(watermelon1,new Vector3(col.transform.position.x-0.58f,col.transform.position.y+0.51f,col.transform.position.z),col.transform.rotation);
             half2=Instantiate(watermelon2,new Vector3(col.transform.position.x,col.transform.position.y,col.transform.position.z),col.transform.rotation);
         }
-        if(col.gameObject.tag=="orange")
+        if(!globalvariables.unlimitedarrowpower && col.gameObject.tag=="orange")
         {
         	Instantiate(orange_animation, col.transform.position, col.transform.rotation);
 		    SoundEffectManager.acInstance.BlastSound();
@@ -209,9 +209,8 @@ public class arrow : MonoBehaviour
 			this.transform.localPosition = new Vector3 (2.64f, 5.24f, -1.0f);
 			GameObject temp = (GameObject)Instantiate (pendulumanimation, this.transform.localPosition,new Quaternion());
 		}
-		// Destroy is deferred to the end of the frame, so a fruit handled above still has its tag
-		// here and runs through this block too, adding valueballoon to points again. These
-		// branches never start addpoint or copy arrowpoints into arrow.
+		// While unlimited arrow power is on, these branches handle fruit instead of the ones above.
+		// They never start addpoint or copy arrowpoints into arrow.
 		if(globalvariables.unlimitedarrowpower)
 		{
 			if(col.gameObject.tag=="apple")

@@ -74,7 +74,7 @@ public class bowmanager : MonoBehaviour {
 			if(Input.GetButtonDown("Fire1"))
 			{
 				isdragging = true;
-				// Positions come from WorlCal as fractions of the screen (0..1), not world units.
+				// Positions come from WorlCal as fractions of the screen width, not world units.
 				changeposition=WorlCal(Input.mousePosition);
 			}
 
@@ -87,9 +87,9 @@ public class bowmanager : MonoBehaviour {
 				// On release the string snaps back to its rest position before the shot check
 				// reads Dragx.
 				middle.localPosition = new Vector3(Maxdistance,0,0);
-				// A shot fires only if the string was pulled past -0.25; shorter pulls just
-				// release.
-				if(Dragx<-0.25)
+				// A shot fires only if the string was pulled past -0.25 with an arrow on the bow;
+				// shorter pulls just release.
+				if(Dragx<-0.25 && temp != null)
 				{
 					firing();
 					StartCoroutine(arrowinstantiate(0.5f));
@@ -130,6 +130,7 @@ public class bowmanager : MonoBehaviour {
 		// SendMessage targets whatever the arrow's "drag" handler is; with DontRequireReceiver
 		// nothing happens if there is no such method.
 		temp.SendMessage("drag",tempx,SendMessageOptions.DontRequireReceiver);
+		temp = null;
 
 	}
 	void OnCollisionEnter2D(Collision2D col)
@@ -149,7 +150,7 @@ public class bowmanager : MonoBehaviour {
 	{
 		Vector2  a ;
         a.x = pos.x / Screen.width;
-        a.y = pos.y / Screen.height;
+        a.y = pos.y / Screen.width;
         return   a;
 	}
 

@@ -44,9 +44,8 @@ public class pausepanel : MonoBehaviour {
 		{
 			arrowtext.text = ""+globalvariables.arrowpoints;
 		}
-		// The game ends with no arrows left or once exactly 20 balloons have escaped; an equality
-		// check means the count must not skip past 20.
-		if(globalvariables.arrowpoints == 0 || globalvariables.bcounter== 20 )
+		// The game ends with no arrows left or once 20 balloons have escaped.
+		if(globalvariables.arrowpoints == 0 || globalvariables.bcounter>= 20 )
 		{
 			// Setting ispause false lets pausefunction freeze time on the next frame.
 			globalvariables.ispause = false;
@@ -85,8 +84,8 @@ public class pausepanel : MonoBehaviour {
 		}
 
 
-		// The power-ups all share globalvariables.timer, so two active at once drain it at double
-		// speed.
+		// The power-ups all share globalvariables.timer, which counts down once a frame however many
+		// are active; each one's flag clears when it runs out.
 		if(globalvariables.istimer)
 		{
 			globalvariables.timer-=Time.deltaTime;
@@ -105,13 +104,14 @@ public class pausepanel : MonoBehaviour {
 			{
 				timerpanel.SetActive(false);
 				globalvariables.point3x = false;
+				globalvariables.istimer = false;
 			}
 		}
 
 
 		if(globalvariables.istimer2x)
 		{
-			globalvariables.timer-=Time.deltaTime;
+			if(!globalvariables.istimer) globalvariables.timer-=Time.deltaTime;
 
 			if(globalvariables.timer >0)
 			{
@@ -124,6 +124,7 @@ public class pausepanel : MonoBehaviour {
 			{
 				timerpanel.SetActive(false);
 				globalvariables.point2x = false;
+				globalvariables.istimer2x = false;
 			}
 		}
 
@@ -131,7 +132,7 @@ public class pausepanel : MonoBehaviour {
 
 		if(globalvariables.isunlimitedarrow)
 		{
-			globalvariables.timer-=Time.deltaTime;
+			if(!globalvariables.istimer && !globalvariables.istimer2x) globalvariables.timer-=Time.deltaTime;
 
 			if(globalvariables.timer >0)
 			{
@@ -146,6 +147,7 @@ public class pausepanel : MonoBehaviour {
 				timerpanel.SetActive(false);
 				globalvariables.arrowdecrease = true;
 				globalvariables.unlimitedarrowpower = false;
+				globalvariables.isunlimitedarrow = false;
 			}
 		}
 	}

@@ -96,15 +96,28 @@ public class jobs
 	[Fact]
 	public void a_long_pull_fires_along_the_aim_and_a_short_one_fires_nothing()
 	{
+		// A quick pull before the first arrow is on the bow fires nothing.
+		start(Path.GetTempFileName());
+		game.act("click nxtscreen");
+		Input.mousePosition = new Vector3(640, 360, 0);
+		host.press("Fire1");
+		host.frame();
+		Input.mousePosition = new Vector3(440, 360, 0);
+		host.frame();
+		host.release("Fire1");
+		host.frame();
+		Assert.DoesNotContain("error in", printed.ToString());
 		play();
-		// Pixels 200 left and 60 down: 0.156 and 0.083 of the screen, a pull of 0.354.
+		// Pixels 200 left and 60 down: 0.156 and 0.047 of the screen width, a pull of 0.326.
 		game.act("drag 640 360 440 300");
 		GameObject flying = Assert.Single(tagged("arrow"));
 		Assert.False(onbow(flying));
 		Vector2 v = flying.GetComponent<Rigidbody2D>().velocity;
-		Assert.InRange(MathF.Atan2(v.y, v.x) * 180 / MathF.PI, 27.9f, 28.2f);
-		Assert.InRange(MathF.Sqrt(v.x * v.x + v.y * v.y), 39.3f, 39.6f);
+		Assert.InRange(MathF.Atan2(v.y, v.x) * 180 / MathF.PI, 16.6f, 16.8f);
+		Assert.InRange(MathF.Sqrt(v.x * v.x + v.y * v.y), 37.1f, 37.3f);
 		Assert.Contains("sound: shoot at volume 1", printed.ToString());
+		// A second pull while the arrow flies neither pushes it again nor adds an arrow.
+		game.act("drag 640 360 440 360");
 		game.wait(0.52f);
 		GameObject next = Assert.Single(tagged("arrow"), onbow);
 		game.act("drag 640 360 620 360");
@@ -128,6 +141,15 @@ public class jobs
 		Assert.Equal(5, globalvariables.points);
 		Assert.DoesNotContain(tagged("arrow"), a => !onbow(a));
 		Assert.Equal(10, globalvariables.arrowpoints);
+		// With unlimited arrows on, a hit is handled once and refunds nothing.
+		game.act("click powerbutton");
+		game.act("click unlimitedarrows");
+		game.act("click powerbuttonfalse");
+		place("apple", -3, -2.8f);
+		shootright();
+		game.wait(0.5f);
+		Assert.Equal((10, 10), (globalvariables.points, globalvariables.arrowpoints));
+		Assert.Equal(2, host.objects.Count(o => o.name == "apple1"));
 	}
 
 	[Fact]
@@ -225,6 +247,8 @@ public class jobs
 		game.wait(2);
 		globalvariables.bcounter = 19;
 		globalvariables.points = 15;
+		// Two escape in one frame, so the count goes from 19 to 21.
+		place("apple", 4, 5.6f);
 		place("apple", 4, 5.6f);
 		game.wait(0.1f);
 		Assert.True(showing("gameoverpanel"));
