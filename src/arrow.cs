@@ -185,7 +185,7 @@ public class arrow : MonoBehaviour
 		{
 			Destroy (col.gameObject);
 			globalvariables.isplaying = false;
-			GameObject temp = (GameObject)Instantiate (stoperanimation, col.transform.position, col.transform.rotation);
+			Instantiate (stoperanimation, col.transform.position, col.transform.rotation);
 		}
 		if (col.gameObject.tag == "bomb") 
 		{
@@ -198,7 +198,7 @@ public class arrow : MonoBehaviour
 		{
 			Destroy(col.gameObject);
 			globalvariables.isplaying = false;
-			GameObject temp = (GameObject)Instantiate (stoneanimation, this.transform.position,new Quaternion());
+			Instantiate (stoneanimation, this.transform.position,new Quaternion());
 		}
 		if (col.gameObject.tag == "pendulum") 
 		{
@@ -207,7 +207,7 @@ public class arrow : MonoBehaviour
 			// Once drag() has cleared the parent, this local position is also the world position
 			// used for the animation below.
 			this.transform.localPosition = new Vector3 (2.64f, 5.24f, -1.0f);
-			GameObject temp = (GameObject)Instantiate (pendulumanimation, this.transform.localPosition,new Quaternion());
+			Instantiate (pendulumanimation, this.transform.localPosition,new Quaternion());
 		}
 		// While unlimited arrow power is on, these branches handle fruit instead of the ones above.
 		// They never start addpoint or copy arrowpoints into arrow.

@@ -45,8 +45,7 @@ public class balloon : MonoBehaviour {
 			if(gameObject.tag=="apple")
 			{
 				
-				GameObject temp;
-				temp =Instantiate(apple_animation, transform.position, transform.rotation);
+				Instantiate(apple_animation, transform.position, transform.rotation);
                 SoundEffectManager.acInstance.BlastSound();
                 // Destroy only takes effect at the end of the frame, so transform.position is
                 // still valid for the halves spawned below.
@@ -66,8 +65,7 @@ public class balloon : MonoBehaviour {
 			// must use the same spelling.
 			if(gameObject.tag=="bannana")
 			{
-				GameObject temp;
-				temp =Instantiate(banana_animation, transform.position, transform.rotation);
+				Instantiate(banana_animation, transform.position, transform.rotation);
                 SoundEffectManager.acInstance.BlastSound();
                 Destroy(gameObject);
 				globalvariables.score = globalvariables.valueballoon;
@@ -83,9 +81,7 @@ public class balloon : MonoBehaviour {
 
 			if(gameObject.tag=="pineapple")
 			{
-				GameObject temp;
-
-				temp =Instantiate(pineapple_animation, transform.position, transform.rotation);
+				Instantiate(pineapple_animation, transform.position, transform.rotation);
                 SoundEffectManager.acInstance.BlastSound();
                 Destroy(gameObject);
 
@@ -102,8 +98,7 @@ public class balloon : MonoBehaviour {
 			// and half2 end up holding only the last two.
 			if(gameObject.tag=="graphs")
 			{
-				GameObject temp;
-				temp =Instantiate(graphs_animation, transform.position, transform.rotation);
+				Instantiate(graphs_animation, transform.position, transform.rotation);
                 SoundEffectManager.acInstance.BlastSound();
                 Destroy(gameObject);
 				globalvariables.score = globalvariables.valueballoon;
@@ -120,8 +115,7 @@ public class balloon : MonoBehaviour {
 			// Tag spelled "stawberry", matching the field names and quadscript.
 			if(gameObject.tag=="stawberry")
 			{
-				GameObject temp;
-				temp =Instantiate(strawberry_animation, transform.position, transform.rotation);
+				Instantiate(strawberry_animation, transform.position, transform.rotation);
                 SoundEffectManager.acInstance.BlastSound();
                 Destroy(gameObject);
 
@@ -136,8 +130,7 @@ public class balloon : MonoBehaviour {
 
 			if(gameObject.tag=="watermelon")
 			{
-				GameObject temp;
-				temp =Instantiate(watermelon_animation, transform.position, transform.rotation);
+				Instantiate(watermelon_animation, transform.position, transform.rotation);
                 SoundEffectManager.acInstance.BlastSound();
                 Destroy(gameObject);
 
@@ -151,8 +144,7 @@ public class balloon : MonoBehaviour {
 
 			if(gameObject.tag=="orange")
 			{
-				GameObject temp;
-				temp =Instantiate(orange_animation, transform.position, transform.rotation);
+				Instantiate(orange_animation, transform.position, transform.rotation);
                 SoundEffectManager.acInstance.BlastSound();
                 Destroy(gameObject);
                 globalvariables.score = globalvariables.valueballoon;

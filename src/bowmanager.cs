@@ -126,10 +126,9 @@ public class bowmanager : MonoBehaviour {
 	void firing()
 	{
 		// Force grows with the pull depth: Dragx -0.7 gives 2800, Dragx -0.3 gives 1200.
-		float tempx = Mathf.Abs(Dragx * force);
 		// SendMessage targets whatever the arrow's "drag" handler is; with DontRequireReceiver
 		// nothing happens if there is no such method.
-		temp.SendMessage("drag",tempx,SendMessageOptions.DontRequireReceiver);
+		temp.SendMessage("drag",Mathf.Abs(Dragx * force),SendMessageOptions.DontRequireReceiver);
 		temp = null;
 
 	}

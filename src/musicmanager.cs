@@ -12,11 +12,9 @@ public class musicmanager : MonoBehaviour {
 	/// </summary>
 	public	 void music_enabled()
 	{
-		float temp = PlayerPrefs.GetFloat("backgroundmusic");
-		if(temp == 1)
+		if(PlayerPrefs.GetFloat("backgroundmusic") == 1)
 		{
-			temp = 0;
-			PlayerPrefs.SetFloat("backgroundmusic",temp);
+			PlayerPrefs.SetFloat("backgroundmusic",0);
 		}
 	}
 
@@ -26,32 +24,26 @@ public class musicmanager : MonoBehaviour {
 	/// </summary>
 	public	 void music_disabled()
 	{
-		float temp = PlayerPrefs.GetFloat("backgroundmusic");
-		if(temp == 0)
+		if(PlayerPrefs.GetFloat("backgroundmusic") == 0)
 		{
-			temp = 1;
-			PlayerPrefs.SetFloat("backgroundmusic",temp);
+			PlayerPrefs.SetFloat("backgroundmusic",1);
 		}
 	}
 
 	public void sound_enabled()
 	{
-		float temp = PlayerPrefs.GetFloat("sounds");
-		if(temp == 1)
+		if(PlayerPrefs.GetFloat("sounds") == 1)
 		{
-			temp = 0;
-			PlayerPrefs.SetFloat("sounds",temp);
+			PlayerPrefs.SetFloat("sounds",0);
 		}
 	}
 
 
 	public	 void sound_disabled()
 	{
-		float temp = PlayerPrefs.GetFloat("sounds");
-		if(temp == 0)
+		if(PlayerPrefs.GetFloat("sounds") == 0)
 		{
-			temp = 1;
-			PlayerPrefs.SetFloat("sounds",temp);
+			PlayerPrefs.SetFloat("sounds",1);
 		}
 	}
 }

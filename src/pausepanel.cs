@@ -10,7 +10,6 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class pausepanel : MonoBehaviour {
 	public GameObject panel,panel_gameover,exitpanel,timerpanel;
-	GameObject temp;
 	public Image timerimg;
 	public Text timertext,arrowtext,highscore,scoretext,scoreboard;
 	private float defaultval;

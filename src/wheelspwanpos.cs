@@ -7,7 +7,6 @@ public class wheelspwanpos : MonoBehaviour {
 
 	public GameObject wheel;
 	private float timer;
-	GameObject temp;
 	private Transform wheelparentpos;
 	public float delaytimer = 20f;
 	// Use this for initialization
@@ -21,8 +20,7 @@ public class wheelspwanpos : MonoBehaviour {
 		timer -= Time.deltaTime;
 		if(timer<=0)
 		{
-			Vector3 spawnposition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-			temp=Instantiate(wheel, spawnposition, transform.rotation);
+			Instantiate(wheel, transform.position, transform.rotation);
 			timer = delaytimer;
 		}
 	}
