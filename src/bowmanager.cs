@@ -107,7 +107,7 @@ public class bowmanager : MonoBehaviour {
 
 			// The bow points from the current touch back toward the press point, opposite to the
 			// pull.
-			float anglez = Mathf.Atan2(changeposition.y - changeposition2.y,changeposition.x -changeposition2.x )* 180/Mathf.PI;
+			float anglez = Mathf.Atan2(changeposition.y - changeposition2.y,changeposition.x -changeposition2.x )* Mathf.Rad2Deg;
 			transform.eulerAngles = new Vector3(0,0,anglez);
 		    
 		}
