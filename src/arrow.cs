@@ -44,17 +44,17 @@ public class arrow : MonoBehaviour
 
 	}
   	/// <summary>
-  	/// ForceMode2D.Force applies dragx for one physics step, so launch speed is dragx times the
+  	/// ForceMode2D.Force applies force for one physics step, so launch speed is force times the
   	/// fixed time step divided by mass. For example, 5000 × 0.02 / 1 gives 100 units per second.
   	/// </summary>
-  	public void drag(float dragx)
+  	public void drag(float force)
   	{
       	rg.isKinematic = false;
       	// Detaching first stops the parent's transform from moving the arrow once it flies.
       	this.transform.parent =null;
       	SoundEffectManager.acInstance.arrowshoot();
       	isfiring = true;
-      	rg.AddRelativeForce(new Vector2(dragx,0.0f),ForceMode2D.Force);
+      	rg.AddRelativeForce(new Vector2(force,0.0f),ForceMode2D.Force);
       	globalvariables.bcounter=0;
   	}
 

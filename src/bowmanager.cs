@@ -11,7 +11,7 @@ public class bowmanager : MonoBehaviour {
 	public GameObject arrow;
 	GameObject temp1;
 	GameObject temp2;
-	GameObject send,temp;
+	GameObject send,loadedarrow;
 	public Transform start;
 	public Transform middle;
 	public Transform end;
@@ -74,8 +74,8 @@ public class bowmanager : MonoBehaviour {
 			if(Input.GetButtonDown("Fire1"))
 			{
 				isdragging = true;
-				// Positions come from WorlCal as fractions of the screen width, not world units.
-				changeposition=WorlCal(Input.mousePosition);
+				// Positions are fractions of the screen width, not world units.
+				changeposition=screenfraction(Input.mousePosition);
 			}
 
 
@@ -89,7 +89,7 @@ public class bowmanager : MonoBehaviour {
 				middle.localPosition = new Vector3(Maxdistance,0,0);
 				// A shot fires only if the string was pulled past -0.25 with an arrow on the bow;
 				// shorter pulls just release.
-				if(Dragx<-0.25 && temp != null)
+				if(Dragx<-0.25 && loadedarrow != null)
 				{
 					firing();
 					StartCoroutine(arrowinstantiate(0.5f));
@@ -97,7 +97,7 @@ public class bowmanager : MonoBehaviour {
 			}
 				if(isdragging)
 				{
-					changeposition2=WorlCal(Input.mousePosition);
+					changeposition2=screenfraction(Input.mousePosition);
 					// Distance is doubled, so a drag across a quarter of the screen width gives
 					// 0.5.
 					distance = Vector2.Distance(changeposition,changeposition2)*2;
@@ -128,8 +128,8 @@ public class bowmanager : MonoBehaviour {
 		// Force grows with the pull depth: Dragx -0.7 gives 2800, Dragx -0.3 gives 1200.
 		// SendMessage targets whatever the arrow's "drag" handler is; with DontRequireReceiver
 		// nothing happens if there is no such method.
-		temp.SendMessage("drag",Mathf.Abs(Dragx * force),SendMessageOptions.DontRequireReceiver);
-		temp = null;
+		loadedarrow.SendMessage("drag",Mathf.Abs(Dragx * force),SendMessageOptions.DontRequireReceiver);
+		loadedarrow = null;
 
 	}
 	void OnCollisionEnter2D(Collision2D col)
@@ -145,7 +145,7 @@ public class bowmanager : MonoBehaviour {
 		}
 	}
 
-	Vector2 WorlCal(Vector2 pos)
+	Vector2 screenfraction(Vector2 pos)
 	{
 		Vector2  a ;
         a.x = pos.x / Screen.width;
@@ -158,7 +158,7 @@ public class bowmanager : MonoBehaviour {
 		yield return new WaitForSeconds(tym);
 		// The new arrow becomes the one firing() sends to, attached under arrowmiddle with its
 		// local transform kept.
-		temp= Instantiate(arrow);
-		temp.transform.SetParent(arrowmiddle,false);
+		loadedarrow= Instantiate(arrow);
+		loadedarrow.transform.SetParent(arrowmiddle,false);
 	}
 }
