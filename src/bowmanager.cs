@@ -9,8 +9,8 @@ using UnityEngine;
 public class bowmanager : MonoBehaviour {
 
 	public GameObject arrow;
-	GameObject temp1;
-	GameObject temp2;
+	GameObject line1;
+	GameObject line2;
 	GameObject send,loadedarrow;
 	public Transform start;
 	public Transform middle;
@@ -33,16 +33,16 @@ public class bowmanager : MonoBehaviour {
 		// after each shot.
 		StartCoroutine(arrowinstantiate(0.1f));
 
-		temp1 = new GameObject ();
-		temp1.AddComponent<LineRenderer>();
-		lr1 = temp1.GetComponent<LineRenderer>();
+		line1 = new GameObject ();
+		line1.AddComponent<LineRenderer>();
+		lr1 = line1.GetComponent<LineRenderer>();
 		lr1.material = mat;
 		lr1.SetWidth(0.04f,0.04f);
 
 
-		temp2 = new GameObject();
-		temp2.AddComponent<LineRenderer>();
-		lr2 = temp2.GetComponent<LineRenderer>();
+		line2 = new GameObject();
+		line2.AddComponent<LineRenderer>();
+		lr2 = line2.GetComponent<LineRenderer>();
 		lr2.material = mat;
 		lr2.SetWidth(0.04f,0.04f);
 
